@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 public class HitHint1 : MonoBehaviour {
-	public levelController LC;
+	public LevelConroller2 LC;
 
 	// Use this for initialization
 	void Start () {

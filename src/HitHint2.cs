@@ -1,15 +1,15 @@
 using UnityEngine;
 
 public class HitHint2 : MonoBehaviour {
-	public levelController LC;
+	public LevelConroller2 LC;
 
 
 	void OnTriggerEnter(Collider other){
 		
-		// The object stays active, so each entry calls ShowLevelWinDialog again.
+		// The object stays active, so each entry calls ShowLevelWin again.
 		if (other.gameObject.CompareTag ("Player")) {
 			Debug.Log ("Enter In Collider");
-			LC.ShowLevelWinDialog();
+			LC.ShowLevelWin();
 		}
 	}
 }

@@ -13,6 +13,7 @@ public class LevelConroller2 : MonoBehaviour {
 	bool islevelWin;
 	public GameObject CutScenecamera;
 	public GameObject AfterCutScene;
+	public GameObject PickingUp;
 	GamePlayHud gp;
 	public int task;
 	public GameObject Player;
@@ -49,6 +50,10 @@ public class LevelConroller2 : MonoBehaviour {
 		if(gp.selectedLevel == 10) {
 			UnityEngine.Application.LoadLevel ("GamePlay");
 		}
+	}
+
+	public void ShowPickingUp(){
+		PickingUp.SetActive (true);
 	}
 
 	public void showLevelFail(){
