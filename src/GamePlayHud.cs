@@ -129,8 +129,15 @@ public class GamePlayHud : MonoBehaviour {
 	}
 
 	void Update () {
-
-
+		// The level timer runs from the closed objective until the level ends; at zero the level
+		// fails, once, since ShowFailedDialog sets isLevelfail.
+		if (IsCutScene && !isLevelfail) {
+			MinTime -= Time.deltaTime;
+			TimerFiller.fillAmount = MinTime / MaxTIme;
+			if (MinTime <= 0) {
+				ShowFailedDialog ();
+			}
+		}
 	}
 
 	public void ShowLevelCompleteDialog(){

@@ -55,7 +55,9 @@ public class HealthManager : MonoBehaviour {
 	}
 
 	public void UpdateHealth(){
-		
+		if (HealthFiller != null) {
+			HealthFiller.fillAmount = totalHealth / MAxHealth;
+		}
 	}
 
 	public void applyDamage(float damageAmount){
@@ -63,6 +65,7 @@ public class HealthManager : MonoBehaviour {
 		// ignored.
 		if (totalHealth > 0) {
 			totalHealth -= damageAmount;
+			UpdateHealth ();
             Instantiate(spoil_pref, spoilPosition.position, Quaternion.identity);
             // Expects an EnemyShooting_AI on the same object.
             this.gameObject.GetComponent <EnemyShooting_AI>().petroling = true;
@@ -91,6 +94,10 @@ public class HealthManager : MonoBehaviour {
 			onceFail = true;
 			isDead = true;
 			StartCoroutine (ShowLevelfailDialog ());
+		}
+		// The level counts each enemy death once; onceDead keeps die from running again.
+		if (!this.gameObject.CompareTag ("Player")) {
+			FindObjectOfType<LevelConroller2> ().EnemyDead ();
 		}
 		StartCoroutine (delayedDestroy ());
 	}
