@@ -67,7 +67,7 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>The nearest collider that the segment enters; one that holds the start point is passed over.</summary>
+		/// <summary>The nearest collider that the segment enters; one that holds the start point is entered behind it, so passed over.</summary>
 		public static bool Linecast (Vector3 start, Vector3 end, out RaycastHit hitInfo) {
 			hitInfo = new RaycastHit ();
 			float best = 2;
@@ -75,7 +75,7 @@ namespace UnityEngine
 			foreach (var c in Host.Colliders ()) {
 				Vector3 f = start - c.transform.position;
 				float a = Vector3.Dot (d, d), b = 2 * Vector3.Dot (f, d), k = f.sqrMagnitude - c.radius * c.radius, disc = b * b - 4 * a * k;
-				if (k <= 0 || disc < 0)
+				if (disc < 0)
 					continue;
 				float t = (-b - (float)Math.Sqrt (disc)) / (2 * a);
 				if (t >= 0 && t <= 1 && t < best) {
