@@ -9,8 +9,8 @@ namespace UnityEngine.Advertisements { }
 
 public class AdmobManager : MonoBehaviour
 {
-	public int requested, shown;
-	public void RequestInterstitial () => requested++;
+	public int shown;
+	public void RequestInterstitial () { }
 	public void ShowInterstitial () => shown++;
 }
 

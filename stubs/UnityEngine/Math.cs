@@ -14,7 +14,6 @@ namespace UnityEngine
 		}
 
 		public static Vector3 zero => new Vector3 (0, 0, 0);
-		public static Vector3 up => new Vector3 (0, 1, 0);
 		public static Vector3 forward => new Vector3 (0, 0, 1);
 		public float sqrMagnitude => Dot (this, this);
 		public float magnitude => (float)Math.Sqrt (sqrMagnitude);
