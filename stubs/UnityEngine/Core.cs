@@ -45,8 +45,7 @@ namespace UnityEngine
 
 		static GameObject Copy (GameObject original, Transform parent) {
 			var go = new GameObject (original.name) { tag = original.tag, active = original.active };
-			go.transform.parent = parent;
-			parent?.children.Add (go.transform);
+			go.transform.SetParent (parent);
 			go.transform.localPosition = original.transform.localPosition;
 			go.transform.localRotation = original.transform.localRotation;
 			foreach (var c in original.components) {
@@ -275,7 +274,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Live () => objects.Where (g => g.activeInHierarchy);
 
-		internal static IEnumerable<Collider> Colliders () => Live ().SelectMany (g => g.components).OfType<Collider> ().ToArray ();
+		internal static Collider[] Colliders () => Live ().SelectMany (g => g.components).OfType<Collider> ().ToArray ();
 
 		internal static void Remove (GameObject go) {
 			go.destroyed = true;
@@ -303,17 +302,17 @@ namespace UnityEngine
 					b.awoken = true;
 					Send (b, "Awake");
 				}
-				if (b.enabled && !b.destroyed && b.gameObject.activeInHierarchy)
+				if (Runs (b))
 					Send (b, "OnEnable");
 			}
 		}
 
 		// A collider is a sphere; pairs that begin to overlap this frame are told so.
 		static void Touch () {
-			var all = Colliders ().ToList ();
+			var all = Colliders ();
 			var now = new HashSet<(Collider, Collider)> ();
-			for (int i = 0; i < all.Count; i++)
-				for (int j = i + 1; j < all.Count; j++) {
+			for (int i = 0; i < all.Length; i++)
+				for (int j = i + 1; j < all.Length; j++) {
 					Collider a = all [i], b = all [j];
 					if (Vector3.Distance (a.transform.position, b.transform.position) >= a.radius + b.radius || !now.Add ((a, b)) || touching.Contains ((a, b)))
 						continue;
