@@ -67,8 +67,10 @@ public class HealthManager : MonoBehaviour {
 			totalHealth -= damageAmount;
 			UpdateHealth ();
             Instantiate(spoil_pref, spoilPosition.position, Quaternion.identity);
-            // Expects an EnemyShooting_AI on the same object.
-            this.gameObject.GetComponent <EnemyShooting_AI>().petroling = true;
+            // Enemies start chasing; the player has no EnemyShooting_AI.
+            if (this.gameObject.GetComponent <EnemyShooting_AI>() != null) {
+                this.gameObject.GetComponent <EnemyShooting_AI>().petroling = true;
+            }
 		}
 		// onceDead lets die run only once, even when more hits arrive.
 		if (totalHealth <= 0 && !onceDead) {

@@ -49,6 +49,10 @@ public class HomingMissile_Launcher : MonoBehaviour {
 	GameObject findClosestTarget(){
 		float distance = Mathf.Infinity;
 		for (int i = 0; i < enemiesInScene.Length; i++) {
+			// Enemies destroyed since the rocket spawned are skipped.
+			if (enemiesInScene [i] == null) {
+				continue;
+			}
 			Vector3 distanceDiff = enemiesInScene [i].transform.position - rocketLauncher.transform.position;
 			// Squared distance sorts the same as real distance and avoids a square root.
 			float currentDistance = distanceDiff.sqrMagnitude;
@@ -59,6 +63,9 @@ public class HomingMissile_Launcher : MonoBehaviour {
 		}
 		// All markers are cleared first so only the nearest enemy keeps one.
 		for (int i = 0; i < enemiesInScene.Length; i++) {
+			if (enemiesInScene [i] == null) {
+				continue;
+			}
 			enemiesInScene [i].transform.GetChild (0).gameObject.SetActive (false); 
 		}
 		temp.transform.GetChild (0).gameObject.SetActive (true); 
@@ -71,7 +78,7 @@ public class HomingMissile_Launcher : MonoBehaviour {
 		if (col.transform.CompareTag ("Enemy")) {
 			col.transform.GetComponent<HealthManager> ().applyDamage (300);
 		}
-		if (enemyFound) {
+		if (enemyFound && temp != null) {
 			temp.transform.GetChild (0).gameObject.SetActive (false);
 		}
 		Instantiate (explosiveDamage, this.transform.position, this.transform.rotation);

@@ -24,8 +24,11 @@ public class LauncherMechanics_Handler : MonoBehaviour {
 	/// </summary>
 	public void rocketLauncher_Clicked(){
 		wasFired = true;
+		// One text loop serves every press.
+		if (!onceCall) {
+			StartCoroutine (delayed_TextON_OFF ());
+		}
 		onceCall = true;
-		StartCoroutine (delayed_TextON_OFF ());
 		StartCoroutine (delayedRocketFire ());
 	}
 

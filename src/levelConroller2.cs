@@ -74,6 +74,7 @@ public class LevelConroller2 : MonoBehaviour {
 	IEnumerator showlevelwin(){
 		yield return new WaitForSeconds (2);
 		if (!islevelWin) {
+			islevelWin = true;
 			gp.ShowLevelCompleteDialog ();
 		}
 	}

@@ -75,6 +75,16 @@ public class CombatTests
 		Host.Run (3.1f);
 		enemy.explosionDamage (10);
 		Assert.Equal (80, enemy.totalHealth);
+
+		// The player's health, on an object with no enemy AI: a fatal hit ends in death.
+		var player = l.Player.gameObject.AddComponent<HealthManager> ();
+		player.gameObject.AddComponent<AudioSource> ();
+		player.isPlayer = true;
+		player.totalHealth = 10;
+		player.spoil_pref = enemy.spoil_pref;
+		player.spoilPosition = player.transform;
+		player.applyDamage (10);
+		Assert.True (player.isDead);
 	}
 
 	[Fact]
@@ -97,6 +107,14 @@ public class CombatTests
 		Assert.Equal (100, first.totalHealth);
 		Assert.True (Spawned ("Explosion") != null && Spawned ("ExplosiveDamage") != null);
 		Assert.False (nearest.transform.GetChild (0).gameObject.activeSelf);
+
+		// The dead enemy's body, not the first in the list, is removed while the next rocket flies.
+		l.Launcher.rocketLauncher_Clicked ();
+		Host.Run (0.6f);
+		Object.Destroy (nearest.gameObject);
+		Host.Frame ();
+		Assert.Same (first.gameObject, Object.FindObjectOfType<HomingMissile_Launcher> ().closestTarget);
+		Assert.True (first.transform.GetChild (0).gameObject.activeSelf);
 	}
 
 	[Fact]

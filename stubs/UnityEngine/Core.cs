@@ -63,16 +63,23 @@ namespace UnityEngine
 		public static T FindObjectOfType<T> () where T : Object => Host.Live ().SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
 	}
 
+	public class MissingReferenceException : Exception
+	{
+		public MissingReferenceException (string message) : base (message) { }
+	}
+
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
-		public readonly Transform transform;
+		internal readonly Transform own;
+		// As in the engine, a destroyed object's transform can't be reached.
+		public Transform transform => destroyed ? throw new MissingReferenceException (name + " has been destroyed") : own;
 		internal List<Component> components = new List<Component> ();
 		internal bool active = true, prefab;
 
 		public GameObject (string name = "New Game Object") {
 			this.name = name;
-			transform = new Transform { gameObject = this };
+			own = new Transform { gameObject = this };
 			Host.objects.Add (this);
 		}
 
@@ -281,7 +288,7 @@ namespace UnityEngine
 			foreach (var c in go.components)
 				c.destroyed = true;
 			objects.Remove (go);
-			foreach (var child in go.transform.children)
+			foreach (var child in go.own.children)
 				Remove (child.gameObject);
 		}
 
@@ -314,11 +321,12 @@ namespace UnityEngine
 			for (int i = 0; i < all.Length; i++)
 				for (int j = i + 1; j < all.Length; j++) {
 					Collider a = all [i], b = all [j];
-					if (Vector3.Distance (a.transform.position, b.transform.position) >= a.radius + b.radius || !now.Add ((a, b)) || touching.Contains ((a, b)))
+					if (a.destroyed || b.destroyed || Vector3.Distance (a.transform.position, b.transform.position) >= a.radius + b.radius || !now.Add ((a, b)) || touching.Contains ((a, b)))
 						continue;
 					bool trigger = a.isTrigger || b.isTrigger;
-					Tell (a, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? b : new Collision { transform = b.transform });
-					Tell (b, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? a : new Collision { transform = a.transform });
+					Transform ta = a.transform, tb = b.transform; // the first told may destroy itself
+					Tell (a, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? b : new Collision { transform = tb });
+					Tell (b, trigger ? "OnTriggerEnter" : "OnCollisionEnter", trigger ? a : new Collision { transform = ta });
 				}
 			touching = now;
 		}
