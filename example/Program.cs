@@ -20,7 +20,7 @@ Say ($"splash: movie {Handheld.movie}, then the scene {Application.loadedLevelNa
 Level l = Scenes.GamePlay ();
 GamePlayHud hud = l.Hud;
 Say ($"GamePlay, level {hud.selectedLevel}: {l.Controller.task} enemies to kill, player health {l.Player.currentHealth}");
-bool cutScene = l.Controller.CutScenecamera.activeSelf, dying = false;
+bool cutScene = l.Controller.CutScenecamera.activeSelf;
 float health = l.Player.currentHealth, lastTap = -99;
 int second = 0;
 HomingMissile_Launcher rocket = null;
