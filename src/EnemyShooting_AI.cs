@@ -116,9 +116,9 @@ public class EnemyShooting_AI : MonoBehaviour {
 
 
 	public void LookatPlayer(){
-		Quaternion lookComplte = Quaternion.LookRotation(player.transform.position - transform.position);
+		Quaternion lookComplete = Quaternion.LookRotation(player.transform.position - transform.position);
 		// Eases toward the player each frame; a larger rotationtime turns faster.
-		transform.rotation = Quaternion.Slerp(transform.rotation, lookComplte, Time.deltaTime * rotationtime);
+		transform.rotation = Quaternion.Slerp(transform.rotation, lookComplete, Time.deltaTime * rotationtime);
 	}
 
 	public void chase(){

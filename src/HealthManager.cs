@@ -19,14 +19,14 @@ public class HealthManager : MonoBehaviour {
 	public GameObject damageImage;
 	public Transform spoilPosition;
 	public GameObject spoil_pref;
-	float MAxHealth;
+	float maxHealth;
 	public Image HealthFiller;
 	public GameObject player;
 	bool oneLoop;
 	// Use this for initialization
 	void Awake () {
 		// Captured before any damage, so the inspector value of totalHealth counts as full health.
-		MAxHealth = totalHealth;
+		maxHealth = totalHealth;
 	}
 
 	void LateUpdate () {
@@ -56,7 +56,7 @@ public class HealthManager : MonoBehaviour {
 
 	public void UpdateHealth(){
 		if (HealthFiller != null) {
-			HealthFiller.fillAmount = totalHealth / MAxHealth;
+			HealthFiller.fillAmount = totalHealth / maxHealth;
 		}
 	}
 
