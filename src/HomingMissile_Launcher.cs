@@ -12,7 +12,7 @@ public class HomingMissile_Launcher : MonoBehaviour {
 	public GameObject noTarget;
 	public GameObject[] enemiesInScene;
 	public float velocity;
-	GameObject temp;
+	GameObject nearestEnemy;
 	public bool enemyFound;
 	// Use this for initialization
 	void Start () {
@@ -21,14 +21,14 @@ public class HomingMissile_Launcher : MonoBehaviour {
 		rocketLauncher = GameObject.FindWithTag ("Launcher");
 		fireRocket ();
 		// iTween moves to the target's position at launch, so a moving enemy is not followed.
-		onCompletePart1 ();
+		flyToTarget ();
 	}
 	
 	void LateUpdate () {
 		fireRocket ();
 	}
 
-	void onCompletePart1(){
+	void flyToTarget(){
 		this.transform.LookAt (closestTarget.transform);
 		iTween.MoveTo (this.gameObject, iTween.Hash ("x", closestTarget.transform.position.x, "y", closestTarget.transform.position.y,"z",closestTarget.transform.position.z,"time",2.0f));
 	}
@@ -57,7 +57,7 @@ public class HomingMissile_Launcher : MonoBehaviour {
 			// Squared distance sorts the same as real distance and avoids a square root.
 			float currentDistance = distanceDiff.sqrMagnitude;
 			if (currentDistance < distance) {
-				temp = enemiesInScene [i];
+				nearestEnemy = enemiesInScene [i];
 				distance = currentDistance;
 			}
 		}
@@ -68,9 +68,9 @@ public class HomingMissile_Launcher : MonoBehaviour {
 			}
 			enemiesInScene [i].transform.GetChild (0).gameObject.SetActive (false); 
 		}
-		temp.transform.GetChild (0).gameObject.SetActive (true); 
+		nearestEnemy.transform.GetChild (0).gameObject.SetActive (true); 
 
-		return temp;
+		return nearestEnemy;
 	}
 
 	void OnCollisionEnter(Collision col){
@@ -78,8 +78,8 @@ public class HomingMissile_Launcher : MonoBehaviour {
 		if (col.transform.CompareTag ("Enemy")) {
 			col.transform.GetComponent<HealthManager> ().applyDamage (300);
 		}
-		if (enemyFound && temp != null) {
-			temp.transform.GetChild (0).gameObject.SetActive (false);
+		if (enemyFound && nearestEnemy != null) {
+			nearestEnemy.transform.GetChild (0).gameObject.SetActive (false);
 		}
 		Instantiate (explosiveDamage, this.transform.position, this.transform.rotation);
 		Instantiate (explosion, this.transform.position, this.transform.rotation);
