@@ -47,7 +47,6 @@ public class EnemyShooting_AI : MonoBehaviour {
 		// first collider hit on that line is tagged Player.
 		rayCast_Destination = player.gameObject;
 		pst = bulletTracer.GetComponent<ParticleSystem> ();
-		var emission = pst.emission;
 	}
 	
 	public void LateUpdate () {

@@ -21,7 +21,7 @@ public class LevelConroller2 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		Player = GameObject.FindGameObjectWithTag ("Player");
-		gp = FindObjectOfType<GamePlayHud> ().GetComponent<GamePlayHud>();
+		gp = FindObjectOfType<GamePlayHud> ();
 		UI = GameObject.Find ("MakeGhost").gameObject;
          
 		// Levels 1 and 5 open with a 12-second cut scene before the player is placed and the
