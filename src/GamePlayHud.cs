@@ -31,7 +31,7 @@ public class GamePlayHud : MonoBehaviour {
 	bool isLevelfail;
 	public bool IsCutScene;
 	public GameObject UI;
-	int i;
+	int managerCount;
 	// Use this for initialization
 	void Awake(){
 		aS.Stop ();
@@ -119,9 +119,9 @@ public class GamePlayHud : MonoBehaviour {
 
 	void Start () {
 		FindObjectOfType<AdmobManager> ().RequestInterstitial ();
-		i++;
+		managerCount++;
 		SoundManager = GameObject.FindGameObjectWithTag ("Sound");
-		Debug.Log ("Count of manager is: " + i);
+		Debug.Log ("Count of manager is: " + managerCount);
 
 		if (Constant.GetMusicStatus ()) {
 		}
@@ -227,7 +227,7 @@ public class GamePlayHud : MonoBehaviour {
 
 		SoundManager.GetComponent<SoundManager> ().PlaySound (0); 
 		// Level 10 is the last, so Next returns to the menu instead of loading level 11.
-		if (selectedLevel == 10) {
+		if (selectedLevel == Constant.totalEpisodeLevel) {
 			Application.LoadLevel ("main_menu");
 			return;
 		}
